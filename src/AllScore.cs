@@ -78,9 +78,8 @@ public class AllScore : MonoBehaviour {
         _leveldetaleGet = 0;
 
         _leveldetaleGet = _detalSave;
-        // Assigns the same array reference that AutoSaveScript stored, so later key changes also
-        // show up in KeySave.
-        InventDoorKeys.keys = KeySave;
+        // Hands back a copy of the keys held at the checkpoint, so the stored set stays as it was.
+        InventDoorKeys.keys = (bool[])KeySave.Clone();
 
     }
 

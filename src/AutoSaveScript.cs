@@ -56,7 +56,7 @@ public class AutoSaveScript : MonoBehaviour {
                    
                     AllScore._playerSavesPosition = _savePoint.position;
                     AllScore._detalSave = AllScore._leveldetaleGet;
-                    AllScore.KeySave = InventDoorKeys.keys;
+                    AllScore.KeySave = (bool[])InventDoorKeys.keys.Clone();
 
                 }
                 else

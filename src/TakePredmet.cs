@@ -39,6 +39,7 @@ public class TakePredmet : MonoBehaviour
         // Text_Info must exist in the scene when Start runs, or the access on the next line fails.
         textinfo = GameObject.Find("Text_Info");
         _predinf = textinfo.GetComponent<PredmetInfo>();
+        _helptextinfo = FindObjectOfType<HelpTextInfo>();
         
 
     }
@@ -130,8 +131,6 @@ public class TakePredmet : MonoBehaviour
 
                 if (_item.TextHelp >= 0)
                 {
-                    // _helptextinfo is never assigned in this class, so this branch is only
-                    // reached if it is set from elsewhere.
                     if (_helptextinfo != null)
                     {
                         _helptextinfo.looktext(_item.TextHelp);
