@@ -2,14 +2,11 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Xunit;
-
-[CollectionDefinition("Game", DisableParallelization = true)]
-public class GameCollection { }
 
 /// <summary>
-/// What every test needs: a fresh scene with the HUD objects that the scripts look up by name, and
-/// the Player (at the origin, facing +z) with the main camera at head height.
+/// The engine's part in building a level: a fresh scene with the HUD objects that the scripts look
+/// up by name, and the Player (at the origin, facing +z) with the main camera at head height. The
+/// example and the tests start from it.
 /// </summary>
 public static class Level
 {
@@ -22,7 +19,7 @@ public static class Level
     {
         SceneManager.LoadScene(1);
         AllScore.AllResset();
-        Application.dataPath = Path.Combine(Path.GetTempPath(), "horror-tests");
+        Application.dataPath = Path.Combine(Path.GetTempPath(), "horror-scripts");
         LayerMask.names[8] = "DropDown";
 
         GameObject canvas = new GameObject("INFoCanvas");
