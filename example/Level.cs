@@ -26,6 +26,7 @@ public static class Level
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<CursorEneble>();
         InfKeyText = new GameObject("InfKeyText").AddComponent<Text>();
+        InfKeyText.transform.parent = canvas.transform;
         GameObject inventar = new GameObject("INVENTAR");
         inventar.AddComponent<SaveLoad>();
         inventar.AddComponent<InventDoorKeys>();
@@ -35,6 +36,7 @@ public static class Level
         HelpText.gameObject.AddComponent<HelpTextInfo>();
         HandTake = new GameObject("Hand_Take").AddComponent<FixedButton>();
         HandImage = new GameObject("handActiveRawImage");
+        HandImage.transform.parent = canvas.transform;
         new GameObject("Detal_ImajKompas").AddComponent<Image>();
         Menu = new GameObject("MenuGlav").AddComponent<MenuGlav>();
         ActivHand hand = new GameObject("ActivHand").AddComponent<ActivHand>();

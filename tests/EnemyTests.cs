@@ -74,6 +74,7 @@ public class EnemyTests
         Assert.False(Level.Player.GetComponent<FPSCharControlerPlayer>().enabled);
         Assert.True(anim.GetBool("GetUp"));
         Assert.Equal(0f, agent.speed);
+        Assert.True(enemy._infoplayerDead);
         Vector3 toHead = head.transform.position - Level.Cam.transform.position;
         Assert.True(Quaternion.Angle(Level.Cam.transform.rotation, Quaternion.LookRotation(toHead)) < 1f);
         Engine.Run(80);

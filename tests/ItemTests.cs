@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -46,7 +47,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job5_KeyItemAndKeyDoorGiveTheirKeys()
+    public void Job5_KeyItemOnTheHandButtonAndKeyDoorOnEGiveTheirKeys()
     {
         Level.Build();
         GameObject go = new GameObject("Key");
@@ -68,8 +69,9 @@ public class ItemTests
 
         Engine.Run(1);
         Assert.False(keyDoor._handActPictures.activeSelf);
-        Input.Press(KeyCode.E);
+        Level.HandTake.OnPointerDown(new PointerEventData());
         Engine.Run(1);
+        Level.HandTake.OnPointerUp(new PointerEventData());
         Assert.True(InventDoorKeys.keys[4]);
         Assert.Same(Click, sound.lastPlayed);
         Engine.Run(12);
