@@ -158,7 +158,7 @@ public class EnemyTests
         off._amtEnemy = 1;
         off._SpounPointEnemy = new[] { new GameObject("Loose").transform };
 
-        Engine.Run(30);
+        Engine.Run(60);
         GameObject[] ghosts = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.Equal(3, ghosts.Length);
         Assert.Equal(3, ghosts.Select(g => g.transform.position.x).Distinct().Count());

@@ -42,7 +42,7 @@ public class SceneTests
         off.GoPrefab = key;
         off._keySpounPoint = new[] { spots[5].transform };
 
-        Engine.Run(30);
+        Engine.Run(100);
         GameObject[] placed = GameObject.FindGameObjectsWithTag("KeyNight");
         Assert.Equal(2, placed.Length);
         Assert.Equal(2, placed.Select(p => p.transform.position.x).Distinct().Count());

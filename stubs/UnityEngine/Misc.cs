@@ -14,8 +14,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { values[name] = value; }
         public bool GetBool(string name) { return values.TryGetValue(name, out object v) && (bool)v; }
         public void SetFloat(string name, float value) { values[name] = value; }
-        // host
-        public float GetFloat(string name) { return values.TryGetValue(name, out object v) ? (float)v : 0f; }
     }
 
     public class AudioClip : Object
