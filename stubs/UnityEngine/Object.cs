@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.Live<T>().FirstOrDefault();
         }
     }
 

@@ -117,12 +117,12 @@ namespace UnityEngine
 
         static float Axis(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
 
-        static List<Collider> Colliders() { return Engine.Live().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList(); }
+        static List<Collider> Colliders() { return Engine.Live<Collider>().Where(c => c.enabled).ToList(); }
 
         /// <summary>Moves the rigidbodies, then sends trigger and collision messages for the boxes that overlap.</summary>
         internal static void Step()
         {
-            foreach (Rigidbody r in Engine.Live().SelectMany(g => g.components).OfType<Rigidbody>().Where(r => !r.isKinematic).ToList())
+            foreach (Rigidbody r in Engine.Live<Rigidbody>().Where(r => !r.isKinematic).ToList())
             {
                 if (r.useGravity) r.velocity = r.velocity + new Vector3(0f, -9.81f, 0f) * Time.deltaTime;
                 r.velocity = r.velocity * Mathf.Clamp01(1f - r.drag * Time.deltaTime);
