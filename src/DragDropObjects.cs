@@ -66,7 +66,7 @@ public class DragDropObjects : MonoBehaviour {
             }
 		}
 		else {
-			// Any frame the ray misses drops the object and resets the touch button.
+			// Any frame the ray misses drops the object and resets the touch button and the F toggle.
 			DounDrop ();
 		} 
 
@@ -102,6 +102,7 @@ public class DragDropObjects : MonoBehaviour {
     {
         Grab = false;
         _pushbt = false;
+        GG = false;
         if (_gr != null)
         {
             

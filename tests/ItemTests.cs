@@ -415,6 +415,12 @@ public class ItemTests
         Rigidbody body = box.AddComponent<Rigidbody>();
         body.useGravity = false;
         DragDropObjects drag = Level.Cam.GetComponent<DragDropObjects>();
+        void Hold()
+        {
+            box.transform.position = new Vector3(0f, 1.6f, 2.5f);
+            body.velocity = Vector3.zero;
+            body.useGravity = false;
+        }
 
         Engine.Run(1);
         Input.Press(KeyCode.F);
@@ -427,11 +433,28 @@ public class ItemTests
         Assert.True(body.useGravity);
         Assert.InRange(body.velocity.z, 9f, 11f);
 
+        // After a look-away drop, looking back takes nothing until F is pressed.
+        Hold();
+        Input.Press(KeyCode.F);
+        Engine.Run(1);
+        Assert.True(drag.Grab);
+        Level.Look(Sky);
+        Engine.Run(1);
+        Assert.False(drag.Grab);
+        Level.Look(Ahead);
+        Hold();
+        Engine.Run(1);
+        Assert.False(drag.Grab);
+        Input.Press(KeyCode.F);
+        Engine.Run(1);
+        Assert.True(drag.Grab);
+
         // On touch the button grabs; looking at nothing drops it.
         Level.Menu._androiOff = false;
-        box.transform.position = new Vector3(0f, 1.6f, 2.5f);
-        body.velocity = Vector3.zero;
-        body.useGravity = false;
+        Level.Look(Sky);
+        Engine.Run(1);
+        Level.Look(Ahead);
+        Hold();
         drag.Pushbattn();
         Engine.Run(1);
         Assert.True(drag.Grab);
