@@ -96,8 +96,8 @@ public class Item : MonoBehaviour
                     doorActiv = false;
                 }
             }
-            // The lock icon clears when E is released or the button is not held.
-            if (Input.GetKeyUp(KeyCode.E) || !_fixbuton.Pressed)
+            // The lock icon clears when E is released, or when neither E nor the button is held.
+            if (Input.GetKeyUp(KeyCode.E) || !_fixbuton.Pressed && !Input.GetKey(KeyCode.E))
             {
                 ActivHand._BoolZamokEL = false;
             }
@@ -111,7 +111,7 @@ public class Item : MonoBehaviour
     {
         ActivHand._BoolHActive = true;
         AudioSource _aud = GetComponent<AudioSource>();
-        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed)
+        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed && !_pushButn)
         {
             if (!elShitokActiv)
             {
@@ -132,16 +132,18 @@ public class Item : MonoBehaviour
                 _aud.Play();
             }
         }
+        _pushButn = _fixbuton.Pressed;
 
     }
 
     private void doorOpnClose()
     {
-        // Pressed is held state, not an edge, so a held button toggles the door every frame.
-        if ((_anim != null) && (doorActiv && (Input.GetKeyDown(KeyCode.E)) || (_anim != null && doorActiv && _fixbuton.Pressed)))     //when we press on the E
+        // Pressed is held state, so _pushButn keeps a held button to one toggle a press.
+        if ((_anim != null) && (doorActiv && (Input.GetKeyDown(KeyCode.E)) || (_anim != null && doorActiv && _fixbuton.Pressed && !_pushButn)))     //when we press on the E
         {
             SbDoorOpenClose();
         }
+        _pushButn = _fixbuton.Pressed;
 
     }
 
@@ -149,15 +151,16 @@ public class Item : MonoBehaviour
     public void KeyOk()
     {
         ActivHand._BoolHActive = true;
-        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed)
+        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed && !_pushButn)
         {
             AudioOn();
             ActivHand._BoolHActive = false;
             InventDoorKeys.keys[KeyIndex] = true;
-            // Destroy is delayed 0.2 s, which lets the pickup sound start; a held button can grant
-            // the key again during that window.
+            // Destroy is delayed 0.2 s, which lets the pickup sound start; _pushButn keeps a held
+            // button from taking it again during that window.
             Destroy(gameObject, 0.2f); ;
         }
+        _pushButn = _fixbuton.Pressed;
     }
     public void DetalLevel()
     {
@@ -176,7 +179,7 @@ public class Item : MonoBehaviour
     public void HelthPlass()
     {
         ActivHand._BoolHActive = true;
-        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed)
+        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed && !_pushButn)
         {
 
             // Health caps at 3; at full health the refusal sound plays and the item stays.
@@ -192,6 +195,7 @@ public class Item : MonoBehaviour
                 SaundPlay(1);
             }
         }
+        _pushButn = _fixbuton.Pressed;
     }
     public void Fanar()
     {
@@ -280,13 +284,14 @@ public class Item : MonoBehaviour
     {
         
         ActivHand._BoolHActive = true;
-        // Saves parameters and stores the player's position; a held button saves every frame.
-        if (Input.GetKeyDown(KeyCode.E) || GameObject.Find("Hand_Take").GetComponent<FixedButton>().Pressed)
+        // Saves parameters and stores the player's position, once a press of E or the button.
+        if (Input.GetKeyDown(KeyCode.E) || GameObject.Find("Hand_Take").GetComponent<FixedButton>().Pressed && !_pushButn)
         {
             SaveLoad _s = GameObject.Find("INVENTAR").GetComponent<SaveLoad>();
             _s.SaveParametr();
             Transform _positiPlayer= GameObject.FindGameObjectWithTag("Player").transform;
             AllScore._playerSavesPosition = _positiPlayer.position;
         }
+        _pushButn = _fixbuton.Pressed;
     }
 }

@@ -121,6 +121,17 @@ public class ItemTests
         Input.Press(KeyCode.E);
         Engine.Run(1);
         Assert.True(anim.GetBool("OpenCloseInv"));
+
+        // A held Hand_Take button toggles once a press.
+        Level.HandTake.OnPointerDown(new PointerEventData());
+        Engine.Run(2);
+        Level.HandTake.OnPointerUp(new PointerEventData());
+        Assert.False(anim.GetBool("OpenCloseInv"));
+        Engine.Run(1);
+        Level.HandTake.OnPointerDown(new PointerEventData());
+        Engine.Run(2);
+        Level.HandTake.OnPointerUp(new PointerEventData());
+        Assert.True(anim.GetBool("OpenCloseInv"));
     }
 
     [Fact]
@@ -308,6 +319,12 @@ public class ItemTests
         Engine.Run(1);
         Assert.False(InventDoorKeys.keys[6]);
         Assert.False(lever.GetBool("on_vkl"));
+
+        // A held Hand_Take button switches it once.
+        Level.HandTake.OnPointerDown(new PointerEventData());
+        Engine.Run(2);
+        Level.HandTake.OnPointerUp(new PointerEventData());
+        Assert.True(InventDoorKeys.keys[6]);
     }
 
     [Fact]
@@ -376,6 +393,22 @@ public class ItemTests
         Assert.Equal(3, AllScore.CurentPlayerHelth);
         Assert.Same(item._clipAudio[0], sound.lastPlayed);
         Assert.False(pill);
+
+        // A held Hand_Take button takes one point from a pill.
+        GameObject pill2 = new GameObject("Pill2");
+        pill2.transform.position = Left;
+        pill2.AddComponent<Collider>();
+        pill2.AddComponent<AudioSource>();
+        Item item2 = pill2.AddComponent<Item>();
+        item2._choseMove = ChouseMove._HelthPluss;
+        item2._clipAudio = item._clipAudio;
+        AllScore.CurentPlayerHelth = 1;
+        Level.Look(Left);
+        Engine.Run(1);
+        Level.HandTake.OnPointerDown(new PointerEventData());
+        Engine.Run(3);
+        Level.HandTake.OnPointerUp(new PointerEventData());
+        Assert.Equal(2, AllScore.CurentPlayerHelth);
 
         AllScore.CurentPlayerHelth = 1;
         Level.Player.transform.position = big.transform.position;

@@ -71,8 +71,9 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
 
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
@@ -86,6 +87,8 @@ namespace UnityEngine
             up.Clear();
             down.UnionWith(pressed);
             up.UnionWith(released);
+            held.UnionWith(pressed);
+            held.ExceptWith(released);
             pressed.Clear();
             released.Clear();
         }
