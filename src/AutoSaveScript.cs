@@ -68,6 +68,8 @@ public class AutoSaveScript : MonoBehaviour {
                     // point.
                     Transform _player = GameObject.FindGameObjectWithTag("Player").transform;
                     AllScore._playerSavesPosition = _player.position;
+                    AllScore._detalSave = AllScore._leveldetaleGet;
+                    AllScore.KeySave = (bool[])InventDoorKeys.keys.Clone();
                 }
 
                 

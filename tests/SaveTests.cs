@@ -53,6 +53,21 @@ public class SaveTests
         Engine.Run(150);
         Assert.False(checkpoint);
         Assert.False(Level.InfKeyText.enabled);
+
+        // A checkpoint with no save point notes the parts and keys too.
+        GameObject bare = new GameObject("BareCheckpoint");
+        bare.transform.position = new Vector3(0f, 1f, 6f);
+        bare.AddComponent<Collider>().isTrigger = true;
+        bare.AddComponent<AutoSaveScript>();
+        Engine.Run(1);
+        InventDoorKeys.keys[8] = true;
+        AllScore._leveldetaleGet = 5;
+        Level.Player.transform.position = new Vector3(0f, 1f, 6f);
+        Engine.Run(1);
+        InventDoorKeys.keys[8] = false;
+        AllScore.LevelSaveResset();
+        Assert.True(InventDoorKeys.keys[8]);
+        Assert.Equal(5, AllScore._leveldetaleGet);
     }
 
     [Fact]
