@@ -91,8 +91,8 @@ public class DverOpen1 : MonoBehaviour
 
     private void doorOpnClose()
     {
-        // E toggles the animator flag, so each press reverses the door.
-        if (doorActiv && (Input.GetKeyDown(KeyCode.E)))      // when we press as key
+        // E toggles the animator flag in range, so each press reverses the door.
+        if (doorActiv && distansOk && (Input.GetKeyDown(KeyCode.E)))      // when we press as key
         {
             if (_anim.GetBool("OpenClose"))
             {

@@ -139,10 +139,10 @@ public class EnemySmallHiha : enemHealth
         
         AuMonstTolk(1, 10, 0.6f);
         TM += Time.deltaTime;
-        // The hide ends after timeHide seconds, counting only frames spent hiding.
+        // The hide ends after timeHide seconds, counting only frames spent hiding, facing the player.
         if (TM >= timeHide)
         {
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(_player.transform.position - transform.position), Time.deltaTime * 5f);
+            transform.rotation = Quaternion.LookRotation(_player.transform.position - transform.position);
             TM = 0;
             _distansCheng = false;
             _fonaricHelth = false;

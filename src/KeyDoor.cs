@@ -31,7 +31,7 @@ public class KeyDoor : MonoBehaviour
             Debug.DrawRay(Camera.main.transform.position, Camera.main.transform.forward * _MaxDistance, Color.yellow);
             RaycastHit hit;
             Ray raycast = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
-            // A ray hitting nothing leaves KeyActiv and the icon from the previous frame.
+            // The key is active only while the ray hits KeyObj.
             if (Physics.Raycast(raycast, out hit, _MaxDistance))
             {
                 if (hit.transform.gameObject == KeyObj)
@@ -47,6 +47,11 @@ public class KeyDoor : MonoBehaviour
                     KeyActiv = false;
                     _handActPictures.SetActive(false);
                 }
+            }
+            else
+            {
+                KeyActiv = false;
+                _handActPictures.SetActive(false);
             }
 
         }

@@ -25,11 +25,11 @@ public class Kompas : MonoBehaviour {
     /// </summary>
     void SerchDet()
     {
-            // Searches by tag every physics step; no KeyNight objects leaves the icon at its last
-            // alpha.
+            // Searches by tag every physics step; no KeyNight objects hides the icon.
             _KeyN = GameObject.FindGameObjectsWithTag("KeyNight");
         if (_KeyN == null || _KeyN.Length == 0)
         {
+            _imag.color = new Color(1, 1, 1, 0);
             return;
         }
             int wx = _KeyN.Length;
