@@ -92,7 +92,7 @@ public class AutoSaveScript : MonoBehaviour {
                 textRt.enabled = true;
 
                 // _textID indexes the localized text table, so it must be within its bounds.
-                textRt.text = string.Empty + Leng_select._langQestTextInfo[_textID];
+                textRt.text = Leng_select._langQestTextInfo[_textID];
             }
 
         }

@@ -90,7 +90,7 @@ public class DetalSpoun : MonoBehaviour {
             Transform _pos = _detalSpounPoint[_nm];
             if (_sppointacup[_nm] == false)
             {
-                GameObject go = Instantiate(_detalePref, _pos.transform.position, _pos.transform.rotation) as GameObject;
+                GameObject go = Instantiate(_detalePref, _pos.transform.position, _pos.transform.rotation);
                 go.transform.parent = _pos.transform;
                 _sppointacup[_nm] = true;
                 tm++;

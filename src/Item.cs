@@ -158,7 +158,7 @@ public class Item : MonoBehaviour
             InventDoorKeys.keys[KeyIndex] = true;
             // Destroy is delayed 0.2 s, which lets the pickup sound start; _pushButn keeps a held
             // button from taking it again during that window.
-            Destroy(gameObject, 0.2f); ;
+            Destroy(gameObject, 0.2f);
         }
         _pushButn = _fixbuton.Pressed;
     }
@@ -187,7 +187,7 @@ public class Item : MonoBehaviour
             {
                 ActivHand._BoolHActive = false;
                 AllScore.CurentPlayerHelth++;
-                SaundPlay(0); ;
+                SaundPlay(0);
                 Destroy(gameObject, 0.4f);
             }
             else

@@ -47,7 +47,7 @@ public class LocalSpaunKEY : MonoBehaviour {
 
 
 
-		GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation)as GameObject;
+		GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation);
 		go.transform.parent = _go.transform;
 
 	}

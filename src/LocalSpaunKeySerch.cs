@@ -70,7 +70,7 @@ public class LocalSpaunKeySerch : MonoBehaviour {
 				int _nm=Random.Range (0,_keySpounPoint.Length);
 				Transform _go = _keySpounPoint [_nm];
 
-				GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation)as GameObject;
+				GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation);
 				go.transform.parent = _go.transform;
 
 			}

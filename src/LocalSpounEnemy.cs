@@ -75,7 +75,7 @@ public class LocalSpounEnemy : MonoBehaviour {
 
             if (_spEnemBool[_nm] == false)
             {
-                GameObject go = Instantiate(_prefEnemy, _pos.position, _pos.rotation) as GameObject;
+                Instantiate(_prefEnemy, _pos.position, _pos.rotation);
                
 
 
