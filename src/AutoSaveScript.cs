@@ -66,8 +66,7 @@ public class AutoSaveScript : MonoBehaviour {
 
                     // With no _savePoint set, the player's current position becomes the respawn
                     // point.
-                    Transform _player = GameObject.FindGameObjectWithTag("Player").transform;
-                    AllScore._playerSavesPosition = _player.position;
+                    AllScore._playerSavesPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
                     AllScore._detalSave = AllScore._leveldetaleGet;
                     AllScore.KeySave = (bool[])InventDoorKeys.keys.Clone();
                 }

@@ -80,8 +80,7 @@ public class DetalSpoun : MonoBehaviour {
     /// </summary>
     IEnumerator Soundet()
     {
-        int _ksp = _detalSpounPoint.Length;
-        _sppointacup = new bool[_ksp];
+        _sppointacup = new bool[_detalSpounPoint.Length];
         int tm = 0;
         while (tm < _amtDetale)
         {

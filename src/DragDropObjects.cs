@@ -29,7 +29,6 @@ public class DragDropObjects : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool t= true;   // взять объeкт Да нет
 		Ray raycast = new Ray(Camera.main.transform.position, Camera.main.transform.forward);
 		if (Physics.Raycast (raycast, out hit,_rayDistance, _mask)) {
 
@@ -55,7 +54,7 @@ public class DragDropObjects : MonoBehaviour {
                 Grab = true;
             }
             else
-            if ((hit.rigidbody && !GG) && Grab==t)
+            if ((hit.rigidbody && !GG) && Grab)
             {
                 DounDrop();
             }

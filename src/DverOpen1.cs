@@ -32,8 +32,7 @@ public class DverOpen1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float dist = Vector3.Distance(DoorObj.transform.position, _player.transform.position);
-        if (dist <= _MaxDistance)
+        if (Vector3.Distance(DoorObj.transform.position, _player.transform.position) <= _MaxDistance)
         {
             distansOk = true;
         }

@@ -65,8 +65,7 @@ public class EnemySpoun : MonoBehaviour
     }
     IEnumerator SpounEnem()
     {
-        int _ksp = _SpounPointEnemy.Length;
-        _sppointacup = new bool[_ksp];
+        _sppointacup = new bool[_SpounPointEnemy.Length];
 
         // t advances only on a free point, so a frame that hits a taken point spawns nothing. It
         // spawns at most one enemy per frame.

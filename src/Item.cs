@@ -287,10 +287,8 @@ public class Item : MonoBehaviour
         // Saves parameters and stores the player's position, once a press of E or the button.
         if (Input.GetKeyDown(KeyCode.E) || GameObject.Find("Hand_Take").GetComponent<FixedButton>().Pressed && !_pushButn)
         {
-            SaveLoad _s = GameObject.Find("INVENTAR").GetComponent<SaveLoad>();
-            _s.SaveParametr();
-            Transform _positiPlayer= GameObject.FindGameObjectWithTag("Player").transform;
-            AllScore._playerSavesPosition = _positiPlayer.position;
+            GameObject.Find("INVENTAR").GetComponent<SaveLoad>().SaveParametr();
+            AllScore._playerSavesPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
         }
         _pushButn = _fixbuton.Pressed;
     }

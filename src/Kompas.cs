@@ -32,12 +32,11 @@ public class Kompas : MonoBehaviour {
             _imag.color = new Color(1, 1, 1, 0);
             return;
         }
-            int wx = _KeyN.Length;
             Debug.Log(_KeyN.Length);
             KoDistance = Vector3.Distance(_KeyN[0].transform.position, transform.position);
             go = _KeyN[0];
             // Nearest KeyNight object becomes the hint target.
-            for (int i = 0; i < wx; i++)
+            for (int i = 0; i < _KeyN.Length; i++)
             {
                 float _distans = Vector3.Distance(_KeyN[i].transform.position, transform.position);
                 if (KoDistance > _distans)

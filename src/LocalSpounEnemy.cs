@@ -53,10 +53,7 @@ public class LocalSpounEnemy : MonoBehaviour {
 
 
 
-        int _kolrand = _spEnemyPoint.Length;
-        
-
-        _spEnemBool = new bool[_kolrand];
+        _spEnemBool = new bool[_spEnemyPoint.Length];
 
         tm = 0;
 

@@ -20,7 +20,6 @@ public float _speedRotate = 2f;
     {
         // Each physics tick adds _speedRotate degrees, so 2 gives 100 degrees per second at the
         // default 50 ticks.
-        Quaternion _rotatekey = Quaternion.AngleAxis(1f * _speedRotate, Vector3.up);
-        transform.rotation *= _rotatekey;
+        transform.rotation *= Quaternion.AngleAxis(1f * _speedRotate, Vector3.up);
         }
 }

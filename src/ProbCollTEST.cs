@@ -22,7 +22,6 @@ public class ProbCollTEST : MonoBehaviour
     void OnCollisionStay(Collision other)
     {
         // contacts[0] assumes at least one contact, which holds during a collision stay.
-        ContactPoint contact = other.contacts[0];
-        Debug.Log(contact.point);
+        Debug.Log(other.contacts[0].point);
     }
 }
