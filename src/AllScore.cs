@@ -22,7 +22,7 @@ public class AllScore : MonoBehaviour {
     public static int _tmtLevel;
 
     public static int StartPlayerHelth=3;
-    public static int CurentPlayerHelth=3;
+    public static int CurentPlayerHelth=StartPlayerHelth;
     
 
     public static float _moseSpeed = 1f;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Health pickup that refills the player to 3, then removes itself if _destroyOn is set.
+/// Health pickup that refills the player to StartPlayerHelth (3), then removes itself if _destroyOn
+/// is set.
 /// </summary>
 public class HelthPlussBig : MonoBehaviour {
 
@@ -33,11 +34,10 @@ public class HelthPlussBig : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        // The cap of 3 is hard-coded here, not taken from StartPlayerHelth.
-        if (other.tag == "Player" && AllScore.CurentPlayerHelth < 3)
+        if (other.tag == "Player" && AllScore.CurentPlayerHelth < AllScore.StartPlayerHelth)
         {
 
-            for (int i = AllScore.CurentPlayerHelth; i < 3; i++)
+            for (int i = AllScore.CurentPlayerHelth; i < AllScore.StartPlayerHelth; i++)
             {
                 AllScore.CurentPlayerHelth++;
 

@@ -182,8 +182,8 @@ public class Item : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed && !_pushButn)
         {
 
-            // Health caps at 3; at full health the refusal sound plays and the item stays.
-            if (AllScore.CurentPlayerHelth < 3)
+            // Health caps at StartPlayerHelth (3); at full health the refusal sound plays and the item stays.
+            if (AllScore.CurentPlayerHelth < AllScore.StartPlayerHelth)
             {
                 ActivHand._BoolHActive = false;
                 AllScore.CurentPlayerHelth++;
