@@ -29,7 +29,7 @@ public class AllScore : MonoBehaviour {
     public static bool _moseInvers;
 
 
-    public static bool _сrouCtr;
+    public static bool _crouCtr;
 
 
 
