@@ -32,10 +32,10 @@ public class DetalSpoun : MonoBehaviour {
         // An empty inspector list is filled from the zone's children carrying _tag.
         if (_detalSpounPoint.Length <= 0)
         {
-            GameObject _area51 = GameObject.Find(_keyZonName);
-            if (_area51 != null)
+            GameObject _keyZon = GameObject.Find(_keyZonName);
+            if (_keyZon != null)
             {
-                _detalSpounPoint = GetChildsWithTag(_area51.transform, _tag);
+                _detalSpounPoint = GetChildsWithTag(_keyZon.transform, _tag);
             }
 
         }
@@ -50,10 +50,10 @@ public class DetalSpoun : MonoBehaviour {
 
     public void SpreadDetale()
     {
-        GameObject _area51 = GameObject.Find(_keyZonName);
-        if (_area51 != null)
+        GameObject _keyZon = GameObject.Find(_keyZonName);
+        if (_keyZon != null)
         {
-            if (_area51.activeSelf == true)
+            if (_keyZon.activeSelf == true)
             {
                 if (_detalSpounPoint.Length <= 0)
                 {
@@ -66,7 +66,7 @@ public class DetalSpoun : MonoBehaviour {
                     _amtDetale = _detalSpounPoint.Length;
                 }
 
-                StartCoroutine(Soundet());
+                StartCoroutine(SpounDetale());
             }
 
         }
@@ -78,7 +78,7 @@ public class DetalSpoun : MonoBehaviour {
     /// Draws random points until enough free ones are filled. A taken point costs 0.1 s and a
     /// redraw, so near-full lists take longer.
     /// </summary>
-    IEnumerator Soundet()
+    IEnumerator SpounDetale()
     {
         _sppointacup = new bool[_detalSpounPoint.Length];
         int tm = 0;

@@ -19,12 +19,12 @@ public class DragDropObjects : MonoBehaviour {
     private GameObject _GrabOB;
     private Rigidbody _gr;
     public bool _pushbt;
-    private MenuGlav _galvmenu;
-    private bool GG;
+    private MenuGlav _glavmenu;
+    private bool _grabOn;
     // Use this for initialization
     void Start () {
         _mask = LayerMask.GetMask("DropDown");
-        _galvmenu = GameObject.FindObjectOfType<MenuGlav>();
+        _glavmenu = GameObject.FindObjectOfType<MenuGlav>();
     }
 	
 	// Update is called once per frame
@@ -33,18 +33,18 @@ public class DragDropObjects : MonoBehaviour {
 		if (Physics.Raycast (raycast, out hit,_rayDistance, _mask)) {
 
             // Desktop toggles with F; otherwise the state mirrors the on-screen button.
-            if (_galvmenu._androiOff)
+            if (_glavmenu._androiOff)
             {
                 if (Input.GetKeyDown(KeyCode.F))
                 {
-                    GG = !GG;
+                    _grabOn = !_grabOn;
                 }
             }
             else {
-                GG = _pushbt;
+                _grabOn = _pushbt;
             }
 
-            if ((hit.rigidbody && GG) && !Grab )
+            if ((hit.rigidbody && _grabOn) && !Grab )
             {
                 _GrabOB = hit.collider.gameObject;
                 if (_GrabOB != null)
@@ -54,7 +54,7 @@ public class DragDropObjects : MonoBehaviour {
                 Grab = true;
             }
             else
-            if ((hit.rigidbody && !GG) && Grab)
+            if ((hit.rigidbody && !_grabOn) && Grab)
             {
                 DounDrop();
             }
@@ -101,7 +101,7 @@ public class DragDropObjects : MonoBehaviour {
     {
         Grab = false;
         _pushbt = false;
-        GG = false;
+        _grabOn = false;
         if (_gr != null)
         {
             

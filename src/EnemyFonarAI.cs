@@ -70,7 +70,7 @@ public class EnemyFonarAI : enemHealth
         _rigbody = GetComponent<Rigidbody>();
         // Waypoints come from EnemWaypoint, which the spawner fills with its spawn points, so the
         // enemy patrols the same points it can spawn on. An empty array makes ChangPoint pick
-        // index 0 and the SetDestination in MmovePoint fail.
+        // index 0 and the SetDestination in MovePoint fail.
         _WayPoint = GetComponent<EnemWaypoint>()._enemySpountPoint;
         navagent = GetComponent<NavMeshAgent>();
         _aSourse = GetComponent<AudioSource>();
@@ -109,7 +109,7 @@ public class EnemyFonarAI : enemHealth
         }
         _navspeedVew = navagent.velocity.magnitude;
         SerchPlayer();
-        MmovePoint();
+        MovePoint();
 
     }
     /// <summary>
@@ -311,7 +311,7 @@ public class EnemyFonarAI : enemHealth
     /// <summary>
     /// Patrol runs only when not chasing and not frozen by the flashlight.
     /// </summary>
-    void MmovePoint()
+    void MovePoint()
     {
         if (_waypointActive)
         {

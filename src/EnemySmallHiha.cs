@@ -116,7 +116,7 @@ public class EnemySmallHiha : enemHealth
         else
         {
             SerchPlayer();
-            MmovePoint();
+            MovePoint();
         }
 
         
@@ -336,7 +336,7 @@ public class EnemySmallHiha : enemHealth
         }
     }
 
-    void MmovePoint()
+    void MovePoint()
     {
         if (_waypointActive)
         {

@@ -72,9 +72,9 @@ public class EnemySpoun : MonoBehaviour
         for (int t = 0; t < _amtEnemy;)
         {
             
-                int _int = Random.Range(0, _SpounPointEnemy.Length);
-                Transform _pos = _SpounPointEnemy[_int];
-                if (!_sppointacup[_int])
+                int _nm = Random.Range(0, _SpounPointEnemy.Length);
+                Transform _pos = _SpounPointEnemy[_nm];
+                if (!_sppointacup[_nm])
                 {
                     GameObject _ene = Instantiate(_EnemyPref, _pos.transform.position, _pos.transform.rotation);
                     _ene.transform.parent = _pos.transform.parent;
@@ -84,7 +84,7 @@ public class EnemySpoun : MonoBehaviour
                 {
                     _waipoint._enemySpountPoint = _SpounPointEnemy;
                 }
-                _sppointacup[_int] = true;
+                _sppointacup[_nm] = true;
                     t+=1;
                 }
             

@@ -74,12 +74,12 @@ public class Item : MonoBehaviour
     {
         // Enabled state is read before a key can enable SkaffDoorOpen, so prompts run one more
         // frame after unlocking.
-        bool SF = GetComponent<SkaffDoorOpen>().enabled;
+        bool _skaffOn = GetComponent<SkaffDoorOpen>().enabled;
         if (InventDoorKeys.keys[ZamokIndex])
         {
             GetComponent<SkaffDoorOpen>().enabled = true;
         }
-        if (!SF)
+        if (!_skaffOn)
         {
             ActivHand._BoolHActive = true;
             if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed)

@@ -7,7 +7,7 @@ public class Kompas : MonoBehaviour {
     private Image _imag;
     public float _mindistans;
     public float _angleLook;
-    private float _sredn;
+    private float _alpha;
     GameObject[] _KeyN;
 	// Use this for initialization
 	void Start () {
@@ -58,10 +58,10 @@ public class Kompas : MonoBehaviour {
                     // distance 4 gives 0.6, and at _angleLook 30, angle 15 gives 0.5, so alpha is
                     // 0.5.
                     float _alpX = 1 - (1 / _mindistans) * KoDistance;
-                    float _aplY = 1 - (1 / _angleLook) * angle;
-                    _sredn = _alpX < _aplY ? _alpX : _aplY;
+                    float _alpY = 1 - (1 / _angleLook) * angle;
+                    _alpha = _alpX < _alpY ? _alpX : _alpY;
                     // Color takes 0..1 components, so 255 is clamped to white; only alpha varies.
-                    _imag.color = new Color(255, 255, 255, _sredn);
+                    _imag.color = new Color(255, 255, 255, _alpha);
                 }
                 else
                 {

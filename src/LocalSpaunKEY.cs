@@ -41,14 +41,14 @@ public class LocalSpaunKEY : MonoBehaviour {
 	{
 		// An empty SpounPoint array makes the index access below throw.
 		int _nm=Random.Range (0,SpounPoint.Length);
-		GameObject _go = SpounPoint [_nm];
+		GameObject _point = SpounPoint [_nm];
 
 
 
 
 
-		GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation);
-		go.transform.parent = _go.transform;
+		GameObject go = Instantiate(GoPrefab,_point.transform.position, _point.transform.rotation);
+		go.transform.parent = _point.transform;
 
 	}
 }

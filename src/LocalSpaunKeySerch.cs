@@ -29,10 +29,10 @@ public class LocalSpaunKeySerch : MonoBehaviour {
         // An empty inspector list is filled from the zone's children carrying _tag.
         if (_keySpounPoint.Length <= 0)
         {
-            GameObject _area51 = GameObject.Find(_keyZonName);
-            if (_area51 != null)
+            GameObject _keyZon = GameObject.Find(_keyZonName);
+            if (_keyZon != null)
             {
-                _keySpounPoint = GetChildsWithTag(_area51.transform, _tag);
+                _keySpounPoint = GetChildsWithTag(_keyZon.transform, _tag);
             }
 
         }
@@ -58,20 +58,20 @@ public class LocalSpaunKeySerch : MonoBehaviour {
 
     public void SpounLocal()
     {
-        GameObject _area51 = GameObject.Find(_keyZonName);
+        GameObject _keyZon = GameObject.Find(_keyZonName);
         _item = GoPrefab.GetComponent<Item>();
         // This sets the index on the prefab before instantiating, so the copy inherits it.
         _item.KeyIndex = _keyIndex;
-        if (_area51 != null)
+        if (_keyZon != null)
         { 
-            if (_area51.activeSelf == true)
+            if (_keyZon.activeSelf == true)
 			{
 				// With no points found, Random.Range returns 0 and the index access throws.
 				int _nm=Random.Range (0,_keySpounPoint.Length);
-				Transform _go = _keySpounPoint [_nm];
+				Transform _point = _keySpounPoint [_nm];
 
-				GameObject go = Instantiate(GoPrefab,_go.transform.position, _go.transform.rotation);
-				go.transform.parent = _go.transform;
+				GameObject go = Instantiate(GoPrefab,_point.transform.position, _point.transform.rotation);
+				go.transform.parent = _point.transform;
 
 			}
 

@@ -32,7 +32,7 @@ public class SkaffDoorOpen : MonoBehaviour
     /// Progress shared by all four coroutines: degrees for a door, distance for a drawer. Each
     /// reverse motion starts from wherever the last one stopped.
     /// </summary>
-    float i;
+    float _progress;
 
     bool  _caratuneStop;
     public bool _open;
@@ -48,7 +48,7 @@ public class SkaffDoorOpen : MonoBehaviour
     bool _pushButn;
     FixedButton _fibutton;
     MenuGlav _glavmenu;
-    bool GG;
+    bool _pressed;
     bool _androidOFF;
     Item _item;
 
@@ -140,16 +140,16 @@ public class SkaffDoorOpen : MonoBehaviour
             if (_androidOFF == true)
             {
                 // On desktop the E key is read; otherwise the on-screen Hand_Take button is used.
-                GG = Input.GetKeyDown(KeyCode.E);
+                _pressed = Input.GetKeyDown(KeyCode.E);
             }
             else
             {
               
-                GG = _fibutton.Pressed;
+                _pressed = _fibutton.Pressed;
             }
 
             // Acts once per press; the latch is cleared only after a frame with no press.
-            if (_pushButn == false && GG == true)
+            if (_pushButn == false && _pressed == true)
             {
                 ZamokOk();
                 if (doorActiv == true)
@@ -200,7 +200,7 @@ public class SkaffDoorOpen : MonoBehaviour
             }
 
 
-            if (GG == false)
+            if (_pressed == false)
             {
 
 
@@ -290,9 +290,9 @@ public class SkaffDoorOpen : MonoBehaviour
         _asurs.PlayOneShot(_audioClip[0]);
 
 
-        while (i < _positionLeght)
+        while (_progress < _positionLeght)
         {
-            i += 0.01f * _speed;
+            _progress += 0.01f * _speed;
 
 
             if (_xPosition == true)
@@ -313,10 +313,10 @@ public class SkaffDoorOpen : MonoBehaviour
 
     {
         _asurs.PlayOneShot(_audioClip[1]);
-        while (i > 0)
+        while (_progress > 0)
         {
 
-            i -= 0.01f * _speed;
+            _progress -= 0.01f * _speed;
 
 
             if (_xPosition == true)
@@ -338,12 +338,12 @@ public class SkaffDoorOpen : MonoBehaviour
         _asurs.PlayOneShot(_audioClip[1]);
         // Step is _speed degrees per frame. With 90 and speed 7, that is 13 frames, ending at 91
         // degrees of rotation.
-        while (i < _angldoor)
+        while (_progress < _angldoor)
         {
             _opennow = true;
 
 
-            i += 1f * _speed;
+            _progress += 1f * _speed;
             if (_XRotate == false)
             {
                 if (_invertDoor == true)
@@ -374,7 +374,7 @@ public class SkaffDoorOpen : MonoBehaviour
             // player.
             if (_colliderOff == true)
             {
-                if (i > 85f)
+                if (_progress > 85f)
                 {
                     GetComponent<Collider>().enabled = false;
 
@@ -396,7 +396,7 @@ public class SkaffDoorOpen : MonoBehaviour
         if (_notClose == true)
         {
 
-            if (i > 85f)
+            if (_progress > 85f)
             {
                 _clnot = true;
                 StopAllCoroutines();
@@ -406,9 +406,9 @@ public class SkaffDoorOpen : MonoBehaviour
         if (_clnot == false)
         {
             _asurs.PlayOneShot(_audioClip[0]);
-            while (i > 0)
+            while (_progress > 0)
             {
-                i -= 1f * _speed;
+                _progress -= 1f * _speed;
 
                 if (_XRotate == false)
                 {

@@ -84,7 +84,7 @@ public class WMEnemyAI : enemHealth {
         ok = false;
         _Playeractiv = false;
         _waypointActive = true;
-        // Picks the first patrol target before any Update, so MmovePoint always has a valid index.
+        // Picks the first patrol target before any Update, so MovePoint always has a valid index.
         ChangPoint();
         navagent.avoidancePriority = 50;
     }
@@ -101,7 +101,7 @@ public class WMEnemyAI : enemHealth {
         }
         _navspeedVew = navagent.velocity.magnitude;
         SerchPlayer();
-        MmovePoint();
+        MovePoint();
     }
 
     private void SerchPlayer()
@@ -290,7 +290,7 @@ public class WMEnemyAI : enemHealth {
     /// <summary>
     /// точки построенные
     /// </summary>
-    private void MmovePoint()
+    private void MovePoint()
     {
         // Patrol runs only when not chasing and not stunned by the flashlight.
         if (_waypointActive && !_fonaricHelth && !_Playeractiv)
