@@ -10,7 +10,7 @@ public class EnemyTests
     [Theory]
     [InlineData(typeof(WMEnemyAI))]
     [InlineData(typeof(EnemyFonarAI))]
-    public void Job14_15_EnemyPatrolsIsStunnedChasesLosesAndKills(Type kind)
+    public void EnemyPatrolsIsStunnedChasesLosesAndKills(Type kind)
     {
         Level.Build();
         GameObject go = new GameObject("Enemy") { tag = "Enemy" };
@@ -82,7 +82,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void Job16_SmallEnemyHidesWhenLitThenChasesAndKills()
+    public void SmallEnemyHidesWhenLitThenChasesAndKills()
     {
         Level.Build();
         GameObject go = new GameObject("Hiha") { tag = "Enemy" };
@@ -134,7 +134,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void Job17_EnemySpawnersUseDistinctPointsCappedAndRespawnAfterDeath()
+    public void EnemySpawnersUseDistinctPointsCappedAndRespawnAfterDeath()
     {
         Level.Build();
         GameObject prefab = Engine.Prefab("Ghost");

@@ -11,7 +11,7 @@ public class ItemTests
     static readonly AudioClip Click = new AudioClip("click", 0.1f);
 
     [Fact]
-    public void Job4_LookShowsTheItemsHandlerInfoAndHelp()
+    public void LookShowsTheItemsHandlerInfoAndHelp()
     {
         Level.Build();
         GameObject tool = new GameObject("Tool");
@@ -47,7 +47,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job5_KeyItemOnTheHandButtonAndKeyDoorOnEGiveTheirKeys()
+    public void KeyItemOnTheHandButtonAndKeyDoorOnEGiveTheirKeys()
     {
         Level.Build();
         GameObject go = new GameObject("Key");
@@ -87,7 +87,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job6_AnimatedDoorOpensOnlyWithItsKey()
+    public void AnimatedDoorOpensOnlyWithItsKey()
     {
         Level.Build();
         GameObject door = new GameObject("Door");
@@ -135,7 +135,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job6_DverOpen1OpensUnderTheMouseInRangeWithItsKey()
+    public void DverOpen1OpensUnderTheMouseInRangeWithItsKey()
     {
         Level.Build();
         GameObject door = new GameObject("Door1");
@@ -173,7 +173,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job7_CupboardDoorAndDrawerOpenAndClose()
+    public void CupboardDoorAndDrawerOpenAndClose()
     {
         Level.Build();
         GameObject door = new GameObject("CupboardDoor");
@@ -228,7 +228,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job7_CupboardRules_NotCloseColliderOffAndABodyInTheWay()
+    public void CupboardRules_NotCloseColliderOffAndABodyInTheWay()
     {
         Level.Build();
         SkaffDoorOpen[] doors = new SkaffDoorOpen[3];
@@ -271,7 +271,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job8_SwitchPowersTheElectricLock()
+    public void SwitchPowersTheElectricLock()
     {
         Level.Build();
         GameObject panel = new GameObject("Switch");
@@ -328,7 +328,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job9_PartsAreCountedAndTheCompassFindsTheNearest()
+    public void PartsAreCountedAndTheCompassFindsTheNearest()
     {
         Level.Build();
         GameObject part = new GameObject("Part") { tag = "KeyNight" };
@@ -362,7 +362,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job10_HealthPickupsStopAtThree()
+    public void HealthPickupsStopAtThree()
     {
         Level.Build();
         GameObject pill = new GameObject("Pill");
@@ -419,7 +419,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job11_FlashlightPickupTurnsTheLightOn()
+    public void FlashlightPickupTurnsTheLightOn()
     {
         Level.Build();
         GameObject torch = new GameObject("Torch");
@@ -439,7 +439,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job13_DragAndDropCarriesAndThrows()
+    public void DragAndDropCarriesAndThrows()
     {
         Level.Build();
         GameObject box = new GameObject("Box") { layer = 8 };
@@ -498,7 +498,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job21_HintFlagsReachTheHud()
+    public void HintFlagsReachTheHud()
     {
         Level.Build();
         Level.Cam.GetComponent<TakePredmet>().enabled = false;
@@ -515,7 +515,7 @@ public class ItemTests
     }
 
     [Fact]
-    public void Job23_TextsFollowTheLanguage()
+    public void TextsFollowTheLanguage()
     {
         Level.Build();
         GameObject tool = new GameObject("Tool");

@@ -9,7 +9,7 @@ public class SaveTests
     static readonly string SaveFile = Path.Combine(Path.GetTempPath(), "horror-scripts", "saves", "save.sv");
 
     [Fact]
-    public void Job1_CheckpointSavesOnceAndRestoresTheKeysHeldAtIt()
+    public void CheckpointSavesOnceAndRestoresTheKeysHeldAtIt()
     {
         Level.Build();
         GameObject checkpoint = new GameObject("Checkpoint");
@@ -71,7 +71,7 @@ public class SaveTests
     }
 
     [Fact]
-    public void Job2_SaveAndLoadPutTheSettingsBack()
+    public void SaveAndLoadPutTheSettingsBack()
     {
         Level.Build();
         Engine.Run(1);
@@ -109,7 +109,7 @@ public class SaveTests
     }
 
     [Fact]
-    public void Job3_ResetsKeepKeySlotZero()
+    public void ResetsKeepKeySlotZero()
     {
         Level.Build();
         Engine.Run(1);
@@ -134,7 +134,7 @@ public class SaveTests
     }
 
     [Fact]
-    public void Job12_SaveZoneSavesWhereThePlayerStands()
+    public void SaveZoneSavesWhereThePlayerStands()
     {
         Level.Build();
         GameObject zone = new GameObject("SaveZone");

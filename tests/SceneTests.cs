@@ -9,7 +9,7 @@ using Xunit;
 public class SceneTests
 {
     [Fact]
-    public void Job18_ItemSpawnersPlacePartsAndKeys()
+    public void ItemSpawnersPlacePartsAndKeys()
     {
         Level.Build();
         GameObject part = Engine.Prefab("Part");
@@ -52,7 +52,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job19_SoundsPlayTheirClips()
+    public void SoundsPlayTheirClips()
     {
         Level.Build();
         AudioClip danger = new AudioClip("danger", 1f), chime = new AudioClip("chime", 1f), drop = new AudioClip("drop", 1f);
@@ -96,7 +96,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job20_KeptObjectsSurviveALoadAndLaterCopiesGo()
+    public void KeptObjectsSurviveALoadAndLaterCopiesGo()
     {
         Level.Build();
         Func<GameObject[]> make = () => new[] { new GameObject("Music"), new GameObject("Menu"), new GameObject("KeptPlayer"), new GameObject("Inventory") };
@@ -119,7 +119,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job22_SceneEffectsFlickerBobTurnPushAndLog()
+    public void SceneEffectsFlickerBobTurnPushAndLog()
     {
         Level.Build();
         LampMercanie lamp = new GameObject("Lamp").AddComponent<LampMercanie>();
