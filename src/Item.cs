@@ -285,7 +285,7 @@ public class Item : MonoBehaviour
         
         ActivHand._BoolHActive = true;
         // Saves parameters and stores the player's position, once a press of E or the button.
-        if (Input.GetKeyDown(KeyCode.E) || GameObject.Find("Hand_Take").GetComponent<FixedButton>().Pressed && !_pushButn)
+        if (Input.GetKeyDown(KeyCode.E) || _fixbuton.Pressed && !_pushButn)
         {
             GameObject.Find("INVENTAR").GetComponent<SaveLoad>().SaveParametr();
             AllScore._playerSavesPosition = GameObject.FindGameObjectWithTag("Player").transform.position;
